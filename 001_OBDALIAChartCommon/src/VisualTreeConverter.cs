@@ -1,0 +1,41 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+using System.Windows.Media;
+
+namespace OBDALIA.Chart.Common
+{
+    /// <summary>
+    /// With no parameter it returns the immediate visual parent. With a parameter it walks up to
+    /// the nearest ancestor whose type name matches.
+    /// </summary>
+    public class VisualTreeConverter : IValueConverter
+    {
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var host = value as FrameworkElement;
+            var parentName = parameter as string;
+            if (string.IsNullOrEmpty(parentName))
+            {
+                if (host != null)
+                {
+                    return VisualTreeHelper.GetParent(host);
+                }
+                return null;
+            }
+            else
+            {
+                var parentType = ((string)parameter).ToString();
+                // A null host reaches VisualTreeHelper.GetParent here.
+                return VisualTreeBaseHelper.GetParent(host, parentType);
+            }
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

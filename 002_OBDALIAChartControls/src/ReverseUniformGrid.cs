@@ -1,0 +1,95 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace OBDALIA.Chart.Controls
+{
+    /// <summary>
+    /// ReverseUniformGrid
+    /// </summary>
+    public class ReverseUniformGrid : UniformGrid
+    {
+        /// <summary>
+        /// Same sizing as the base grid; repeated here because it is an override.
+        /// </summary>
+        protected override Size MeasureOverride(Size availableSize)
+        {
+            this.UpdateComputedValues();
+
+            Size availableSize2 = new Size(
+                availableSize.Width / computedColumns,
+                availableSize.Height / computedRows);
+            double width = 0;
+            double height = 0;
+
+            int totalCount = this.Children.Count;
+            for (int i = 0; i < totalCount; i++)
+            {
+                UIElement element = this.Children[i];
+                element.Measure(availableSize2);
+                Size desiredSize = element.DesiredSize;
+                if (width < desiredSize.Width)
+                {
+                    width = desiredSize.Width;
+                }
+                if (height < desiredSize.Height)
+                {
+                    height = desiredSize.Height;
+                }
+            }
+
+            return new Size(width * computedColumns, height * computedRows);
+        }
+
+        /// <summary>
+        /// Fills cells from the bottom-right toward the top-left, right to left along each row.
+        /// FirstColumn is ignored here.
+        /// </summary>
+        protected override Size ArrangeOverride(Size finalSize)
+        {
+            double childWidth = finalSize.Width / computedColumns;
+            double childHeight = finalSize.Height / computedRows;
+            double totalWidth = finalSize.Width;
+            double totalHeight = finalSize.Height;
+
+            Rect childRect = new Rect(
+                totalWidth - childWidth,
+                totalHeight - childHeight,
+                childWidth,
+                childHeight);
+
+            double columnWidth = childWidth;
+            double columnRightBound = finalSize.Width - 1;
+            double rowBottomBound = finalSize.Height - 1;
+
+            foreach (UIElement element in this.Children)
+            {
+                element.Arrange(childRect);
+
+                if (element.Visibility != Visibility.Collapsed)
+                {
+                    childRect.X -= columnWidth;
+                    // Once X goes past the left edge, it moves up one row and back to the
+                    // rightmost cell.
+                    if (childRect.X < 0)
+                    {
+                        childRect.Y -= childRect.Height;
+                        childRect.X = totalWidth - childWidth;
+                    }
+                }
+            }
+
+            if (IsFillLastSpace)
+            {
+                int totalCount = this.Children.Count;
+                // 未超出窗体
+                if (totalCount > 0 && childRect.X > 0 && childRect.Y > 0)
+                {
+                    this.Children[totalCount - 1].Arrange(
+                        new Rect(0, 0, childRect.X, childRect.Y));
+                }
+            }
+
+            return finalSize; // Returns the final Arranged size
+        }
+    }
+}
