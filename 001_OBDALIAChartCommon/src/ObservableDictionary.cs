@@ -22,9 +22,9 @@ namespace OBDALIA.Chart.Common
             set
             {
                 base[key] = value;
-                // Replace is raised without the item, the key or the old value, so listeners must
+                // Reset is raised without the item, the key or the old value, so listeners must
                 // read the dictionary again.
-                this.RaiseCollectionChangedEvent(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace));
+                this.RaiseCollectionChangedEvent(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
         }
         public new void Add(TKey key, TValue value)
@@ -43,8 +43,8 @@ namespace OBDALIA.Chart.Common
         public new bool Remove(TKey key)
         {
             var result = base.Remove(key);
-            // Remove is raised even when the key was missing and nothing changed.
-            this.RaiseCollectionChangedEvent(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove));
+            // Reset is raised even when the key was missing and nothing changed.
+            this.RaiseCollectionChangedEvent(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             return result;
         }
         private NotifyCollectionChangedEventHandler collectionChanged;

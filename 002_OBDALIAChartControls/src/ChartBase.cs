@@ -104,7 +104,7 @@ namespace OBDALIA.Chart.Controls
             {
                 if (isMaxValueInit)
                 {
-                    compareMaxValue = (double)MaxValueProperty.GetMetadata(typeof(double)).DefaultValue;
+                    compareMaxValue = (double)MaxValueProperty.GetMetadata(typeof(ChartBase)).DefaultValue;
                 }
                 else
                 {
@@ -142,7 +142,7 @@ namespace OBDALIA.Chart.Controls
         /// Reads MaxValue's registered default, 0. This relies on MaxValueProperty being
         /// initialised before instance fields run, which static initialisation ensures.
         /// </summary>
-        private double compareMaxValue = (double)MaxValueProperty.GetMetadata(typeof(double)).DefaultValue;
+        private double compareMaxValue = (double)MaxValueProperty.GetMetadata(typeof(ChartBase)).DefaultValue;
 
         #endregion
 

@@ -51,13 +51,13 @@ namespace OBDALIA.Chart.Controls
            "StartPoint",
            typeof(Point),
            typeof(PieItem),
-           new PropertyMetadata(null));
+           new PropertyMetadata(new Point()));
 
         public static readonly DependencyProperty EndPointProperty = DependencyProperty.Register(
             "EndPoint",
             typeof(Point),
             typeof(PieItem),
-            new PropertyMetadata(null));
+            new PropertyMetadata(new Point()));
 
         public static readonly DependencyProperty StrokeThicknessProperty = DependencyProperty.Register(
            "StrokeThickness",

@@ -94,7 +94,7 @@ namespace OBDALIA.Chart.Controls
             "TopLocation",
             typeof(Thickness),
             typeof(PillarItem),
-            new PropertyMetadata(null));
+            new PropertyMetadata(new Thickness()));
 
         public static readonly DependencyProperty TopWidthProperty =
             DependencyProperty.Register(

@@ -12,7 +12,7 @@ namespace OBDALIA.Chart.Controls
     {
         protected override Size ArrangeOverride(Size finalSize)
         {
-            foreach(var child in Children)
+            foreach(UIElement child in Children)
             {
                 child.Arrange(new Rect(0, 0, finalSize.Width, finalSize.Height));
             }
@@ -38,7 +38,7 @@ namespace OBDALIA.Chart.Controls
             minlength = (minlength.Equals(double.PositiveInfinity) || minlength.Equals(double.NaN)) ? 1.0 : minlength;
             Size size = new Size(minlength, minlength);
 
-            foreach (var child in Children)
+            foreach (UIElement child in Children)
             {
                 child.Measure(size);
             }

@@ -149,7 +149,6 @@ namespace OBDALIA.Chart.Controls
         {
             this.DefaultStyleKey = typeof(XYCoordinateAxisPresenter);
 
-            this.XLabels = new ObservableCollection<string>();
             this.YLabels = new ObservableCollection<string>();
         }
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Graphics;
 using OBDALIA.Chart.Common;
 using OBDALIA.Chart.Controls.Interfaces;
 using OBDALIA.Chart.Data;

@@ -22,7 +22,7 @@ namespace OBDALIA.Chart.Controls.Container
 
         public static readonly DependencyProperty AvoidRectProperty =
             DependencyProperty.Register("AvoidRect", typeof(Rect), typeof(LabelsPanel),
-            new PropertyMetadata(null, OnAvoidRectPropertyChanged));
+            new PropertyMetadata(new Rect(), OnAvoidRectPropertyChanged));
 
 		private static void OnAvoidRectPropertyChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
 		{
