@@ -13,19 +13,20 @@ namespace OBDALIA.Chart.Example
         {
             InitializeComponent();
 
+            string[] years = { "2000", "2001", "2002" };
             string[] series = { "North", "South", "West" };
-            double[,] sales = { { 100, 120, 60 }, { 108, 130, 75 }, { 110, 100, 90 } };
-            Fill(this.Pillars, new[] { "2000", "2001", "2002" }, series, sales);
-            Fill(this.Points, new[] { "2000", "2001", "2002" }, series, sales);
+            double[][] sales = { new double[] { 100, 120, 60 }, new double[] { 108, 130, 75 }, new double[] { 110, 100, 90 } };
+            Fill(this.Pillars, years, series, sales);
+            Fill(this.Points, years, series, sales);
             // For the pie each category is a ring, from the centre outwards.
-            Fill(this.Pie, new[] { "2001", "2002" }, series, new double[,] { { 108, 130, 75 }, { 110, 100, 90 } });
+            Fill(this.Pie, new[] { years[1], years[2] }, series, new[] { sales[1], sales[2] });
         }
 
         /// <summary>
         /// One point per category whose Value holds one point per series; setting IsUpdating to
         /// false ends the batch and lets the chart compute its maximum, labels and colours.
         /// </summary>
-        private static void Fill(ChartContentBase content, string[] categories, string[] series, double[,] values)
+        private static void Fill(ChartContentBase content, string[] categories, string[] series, double[][] values)
         {
             content.SeriesDatas.IsUpdating = true;
             for (int c = 0; c < categories.Length; c++)
@@ -33,7 +34,7 @@ namespace OBDALIA.Chart.Example
                 var points = new DataPointCollection();
                 for (int s = 0; s < series.Length; s++)
                 {
-                    points.Add(DataFactory.Instance.GetDataPoint(series[s], values[c, s]));
+                    points.Add(DataFactory.Instance.GetDataPoint(series[s], values[c][s]));
                 }
                 content.SeriesDatas.Add(DataFactory.Instance.GetDataPoint(categories[c], points));
             }
