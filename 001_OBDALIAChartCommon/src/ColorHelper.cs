@@ -91,9 +91,9 @@ namespace OBDALIA.Chart.Common
                 else
                     GetLightColor(distance, color.G, color.B, color.R, 5, 2, 3, out fg, out fb, out fr);
             }
-            // The byte cast does not clamp. A sum over 255 wraps around, so the helper's
-            // redistribution must keep each channel at or below 255.
-            return Color.FromArgb(0xff, (byte)(color.R + fr), (byte)(color.G + fg), (byte)(color.B + fb));
+            // The helper handles only one overflow chain, so a sum can still pass 255; GetByte
+            // clamps it to 255 instead of letting a byte cast wrap it to a dark value.
+            return Color.FromArgb(0xff, GetByte(color.R + fr), GetByte(color.G + fg), GetByte(color.B + fb));
         }
 
         /// <summary>

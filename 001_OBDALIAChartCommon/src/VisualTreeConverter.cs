@@ -28,8 +28,8 @@ namespace OBDALIA.Chart.Common
             else
             {
                 var parentType = ((string)parameter).ToString();
-                // A null host reaches VisualTreeHelper.GetParent here.
-                return VisualTreeBaseHelper.GetParent(host, parentType);
+                // Like the branch above, a value that is not a FrameworkElement has no parent.
+                return host != null ? VisualTreeBaseHelper.GetParent(host, parentType) : null;
             }
         }
 
