@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -60,22 +61,29 @@ namespace OBDALIA.Chart.Controls
         /// <summary>
         /// Accepts only ChartContentBase items; any other item throws. Each new item folds its
         /// MaxValue into this chart's value and is subscribed for later max-value and label
-        /// changes.
+        /// changes; an item that leaves Items (removed, replaced or cleared) is unsubscribed.
         /// </summary>
         protected override void OnItemsChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
+            foreach (ChartContentBase oldContent in this.contents.FindAll(content => !this.Items.Contains(content)))
+            {
+                this.contents.Remove(oldContent);
+                this.OnContentRemoved(oldContent);
+            }
             if (e.NewItems != null)
             {
                 foreach (var newItem in e.NewItems)
                 {
-                    // Removed items are not unsubscribed here, so their handlers stay attached.
                     if (typeof(ChartContentBase).IsInstanceOfType(newItem))
                     {
                         ChartContentBase chartContent = newItem as ChartContentBase;
+                        // The new content can raise the chart value but not lower it.
+                        compareMaxValue = this.MaxValue;
                         this.ComputeMaxValue(chartContent);
-                        // Marks that the next inner change should start comparing from the default
-                        // again.
+                        // Marks that the next inner change should start comparing from the other
+                        // contents' maxima again.
                         isMaxValueInit = true;
+                        this.contents.Add(chartContent);
                         chartContent.MaxValueChanged += OnInnerMaxValueChanged;
                         chartContent.LabelsReseted += this.OnLabelsReseted;
                     }
@@ -88,14 +96,24 @@ namespace OBDALIA.Chart.Controls
             base.OnItemsChanged(e);
         }
 
+        /// <summary>
+        /// Detaches the handlers that OnItemsChanged attached to a content that left Items.
+        /// </summary>
+        protected virtual void OnContentRemoved(ChartContentBase chartContent)
+        {
+            chartContent.MaxValueChanged -= OnInnerMaxValueChanged;
+            chartContent.LabelsReseted -= this.OnLabelsReseted;
+        }
+
         #endregion
 
         #region Private Methods
 
         /// <summary>
-        /// The first change after an add compares against the MaxValue default, 0, so a lowered
-        /// content maximum can replace the chart value. Later changes compare against the current
-        /// MaxValue, so it only grows.
+        /// The first change after an add compares against the largest maximum of the other
+        /// contents (or the MaxValue default, 0, when there are none), so a lowered content
+        /// maximum can replace the chart value but not drop it below another content's. Later
+        /// changes compare against the current MaxValue, so it only grows.
         /// </summary>
         private void OnInnerMaxValueChanged(object sender, EventArgs args)
         {
@@ -105,6 +123,13 @@ namespace OBDALIA.Chart.Controls
                 if (isMaxValueInit)
                 {
                     compareMaxValue = (double)MaxValueProperty.GetMetadata(typeof(ChartBase)).DefaultValue;
+                    foreach (ChartContentBase otherContent in this.contents)
+                    {
+                        if (otherContent != chartContent && compareMaxValue < otherContent.MaxValue)
+                        {
+                            compareMaxValue = otherContent.MaxValue;
+                        }
+                    }
                 }
                 else
                 {
@@ -138,6 +163,8 @@ namespace OBDALIA.Chart.Controls
         #region Fields
 
         private bool isMaxValueInit = true;
+        // The contents subscribed in OnItemsChanged, so that they can be unsubscribed when they leave.
+        private readonly List<ChartContentBase> contents = new List<ChartContentBase>();
         /// <summary>
         /// Reads MaxValue's registered default, 0. This relies on MaxValueProperty being
         /// initialised before instance fields run, which static initialisation ensures.

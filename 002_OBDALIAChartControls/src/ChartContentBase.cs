@@ -217,16 +217,16 @@ namespace OBDALIA.Chart.Controls
 		/// </summary>
 		protected override Size ArrangeOverride(Size finalSize)
 		{
-			// The flag starts true, so the first arrange records a size. Later arranges reuse the
-			// stored size until SizeChanged sets the flag again.
-			if (this.isInUIReflesh)
+			// The flag starts true, so the first arrange records a size. A later arrange records
+			// its size, and recomputes the unit pixel, when SizeChanged set the flag again or the
+			// size differs from the stored one.
+			if (this.isInUIReflesh || this.finalSize != finalSize)
 			{
 				this.finalSize = finalSize;
 				this.ResetUnitPixel();
 				this.isInUIReflesh = false;
 			}
-			// This passes the stored size, not the incoming one, which is only adopted while the
-			// flag is set.
+			// The stored size is always the incoming one by now.
 			return base.ArrangeOverride(this.finalSize);
 		}
 
@@ -281,15 +281,17 @@ namespace OBDALIA.Chart.Controls
 			// 先处理一维，即数据点；
 			// 第二步处理二维，即处理数据点内部数据项之间的叠加。（此功能也就是要实现图表数据节点的不兼容叠加功能。）
 
+			bool isFirstResult = true;
 			foreach (ISuperposable data in this.SeriesDatas)
 			{
 				SuperposedResultInfo result = data.SuperposedResult as SuperposedResultInfo;
 				if (result != null)
 				{
-					// While maxValue still equals the current MaxValue, the first result is taken
-					// even if it is smaller, so the maximum can shrink. After that only larger
-					// results replace it. Example: MaxValue 100 with sums 220, 238, 210 gives 238.
-					maxValue = (maxValue.Equals(this.MaxValue) || maxValue < result.MaxValue) ? result.MaxValue : maxValue;
+					// The first result is taken even if it is smaller, so the maximum can shrink.
+					// After that only larger results replace it. Example: MaxValue 100 or 238 with
+					// sums 220, 238, 210 gives 238.
+					maxValue = (isFirstResult || maxValue < result.MaxValue) ? result.MaxValue : maxValue;
+					isFirstResult = false;
 				}
 			}
 
@@ -313,8 +315,8 @@ namespace OBDALIA.Chart.Controls
 		public void ResetLabels()
 		{
 			this.SeriesLabels.Clear();
-			// Colours are handed out in order of first appearance. More distinct titles than
-			// entries in Colors throws an index exception.
+			// Colours are handed out in order of first appearance, and wrap around Colors as the
+			// drawn points' colours do.
 			int i = 0;
 			if (this.SeriesDatas != null)
 			{
@@ -330,15 +332,19 @@ namespace OBDALIA.Chart.Controls
 							// so each title keeps its first colour.
 							if (!this.SeriesLabels.ContainsKey(nitem.Title))
 							{
-								this.SeriesLabels.Add(nitem.Title, new SolidColorBrush(this.Colors[i++]));
+								this.SeriesLabels.Add(nitem.Title, new SolidColorBrush(this.Colors[i++ % this.Colors.Count]));
 							}
 						}
 					}
 					else //只存在CartesianChart中
 					{
-						// No duplicate check here, so two top-level points with the same title
-						// make Add throw.
-						this.SeriesLabels.Add(item.Title, new SolidColorBrush(this.Colors[i++]));
+						// A repeated title keeps its first colour, but still takes its place in the
+						// colour order, as each top-level point does when it is drawn.
+						if (!this.SeriesLabels.ContainsKey(item.Title))
+						{
+							this.SeriesLabels.Add(item.Title, new SolidColorBrush(this.Colors[i % this.Colors.Count]));
+						}
+						i++;
 					}
 				}
 			}

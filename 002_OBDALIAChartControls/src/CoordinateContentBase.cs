@@ -105,8 +105,8 @@ namespace OBDALIA.Chart.Controls
         #endregion
 
         /// <summary>
-        /// Refreshes first, then subscribes to UpdateCompleted on the new source, so later in-place
-        /// updates also trigger a refresh.
+        /// Refreshes first, then moves the UpdateCompleted subscription from the old source to the
+        /// new one, so later in-place updates of the new source trigger a refresh.
         /// </summary>
         private static void OnDataPointsPropertiesChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
@@ -118,11 +118,14 @@ namespace OBDALIA.Chart.Controls
 
             if (ccb != null)
             {
+                IUpdateNotifyEnumerable<IDataPoint> oldDs = args.OldValue as IUpdateNotifyEnumerable<IDataPoint>;
+                if (oldDs != null)
+                {
+                    oldDs.UpdateCompleted -= ccb.OnDataChanged;
+                }
                 IUpdateNotifyEnumerable<IDataPoint> ds = args.NewValue as IUpdateNotifyEnumerable<IDataPoint>;
                 if (ds != null)
                 {
-                    // The handler is added on every assignment of a notifying source and is never
-                    // removed from the previous one.
                     ds.UpdateCompleted += ccb.OnDataChanged;
                 }
             }
@@ -178,9 +181,9 @@ namespace OBDALIA.Chart.Controls
         }
 
         /// <summary>
-        /// Nested series are coloured per position inside the group: the counter restarts at 0
-        /// after each group, so the first point of every group gets colour 0. Flat points share one
-        /// running counter across the list, and a group does not continue it.
+        /// Nested series are coloured per position inside the group, with a counter of their own,
+        /// so the first point of every group gets colour 0. Flat points share one running counter
+        /// across the list, which the groups between them leave as it is.
         /// </summary>
         private void ResetDatas()
         {
@@ -196,12 +199,12 @@ namespace OBDALIA.Chart.Controls
                     if (typeof(IEnumerable<IDataPoint>).IsInstanceOfType(item.Value))
                      {
                         IEnumerable<IDataPoint> sub = (item.Value as IEnumerable<IDataPoint>);
+                        int j = 0;
                         foreach (IDataPoint pi in sub)
                         {
-                            pi.Tag = this.GetColor(i);
-                            i++;
+                            pi.Tag = this.GetColor(j);
+                            j++;
                         }
-                        i=0;
                     }
                     else
                     {

@@ -21,14 +21,14 @@ namespace OBDALIA.Chart.Controls
         #region Dependency properties
 
         /// <summary>
-        /// The constructor attaches its change handler only to the collection it creates, so
-        /// assigning a new collection later leaves LayoutPoints and Segment no longer tracking it.
+        /// Each collection assigned to Points, the constructor's included, gets the change handler
+        /// (the previous one loses it), and LayoutPoints and Segment are refilled from it.
         /// </summary>
         public static readonly DependencyProperty PointsProperty = DependencyProperty.Register(
             "Points",
             typeof(ObservableCollection<Point>),
             typeof(PolyLine),
-            new PropertyMetadata(null));
+            new PropertyMetadata(null, OnPointsChanged));
 
         public static readonly DependencyProperty LayoutPointsProperty = DependencyProperty.Register(
             "LayoutPoints",
@@ -111,8 +111,8 @@ namespace OBDALIA.Chart.Controls
         #region Public methods
 
         /// <summary>
-        /// Segment and LayoutPoints must exist before the handler is attached, because the handler
-        /// writes into both without null checks.
+        /// Segment and LayoutPoints must exist before Points first changes, because the handler
+        /// that OnPointsChanged attaches writes into both without null checks.
         /// </summary>
         public PolyLine()
         {
@@ -123,18 +123,33 @@ namespace OBDALIA.Chart.Controls
             Points = new ObservableCollection<Point>();
 
             LayoutPoints = new PointCollection();
-
-            Points.CollectionChanged += OnPointsCollectionChanged;
         }
 
         #endregion
 
         #region Private methods
 
+        private static void OnPointsChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
+        {
+            PolyLine line = (PolyLine)sender;
+            ObservableCollection<Point> oldPoints = args.OldValue as ObservableCollection<Point>;
+            if (null != oldPoints)
+            {
+                oldPoints.CollectionChanged -= line.OnPointsCollectionChanged;
+                line.OnPointsCollectionChanged(oldPoints, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            }
+            ObservableCollection<Point> newPoints = args.NewValue as ObservableCollection<Point>;
+            if (null != newPoints)
+            {
+                newPoints.CollectionChanged += line.OnPointsCollectionChanged;
+                if (newPoints.Count > 0)
+                    line.OnPointsCollectionChanged(newPoints, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<Point>(newPoints), 0));
+            }
+        }
+
         /// <summary>
-        /// Mirrors each add or remove from Points into LayoutPoints and Segment.Points. Only
-        /// OldItems and NewItems are read, so a Reset from Clear carries neither list and leaves
-        /// both mirrors unchanged.
+        /// Mirrors each add, remove, replace or move in Points into LayoutPoints and
+        /// Segment.Points at the same index, and empties both on a Reset from Clear.
         /// </summary>
         void OnPointsCollectionChanged(object sender, NotifyCollectionChangedEventArgs args)
         {
@@ -147,28 +162,33 @@ namespace OBDALIA.Chart.Controls
 
             Point point;
 
+            if (NotifyCollectionChangedAction.Reset == args.Action)
+            {
+                copy.Clear();
+
+                Segment.Points.Clear();
+            }
+
             if (null != args.OldItems)
                 foreach (var item in args.OldItems)
                 {
-                    point = (System.Windows.Point)item;
+                    // Removed by index, so with duplicate coordinates the same occurrence goes as
+                    // in Points.
+                    copy.RemoveAt(args.OldStartingIndex);
 
-                    // Remove takes out the first equal point, so with duplicate coordinates it may
-                    // drop a different occurrence than the one removed from Points.
-                    copy.Remove(point);
-
-                    Segment.Points.Remove(point);
+                    Segment.Points.RemoveAt(args.OldStartingIndex);
                 }
 
+            int index = args.NewStartingIndex;
             if (null != args.NewItems)
                 foreach (var item in args.NewItems)
                 {
                     point = (System.Windows.Point)item;
 
-                    // Add appends, so an Insert or Move in Points ends up at the tail here and the
-                    // order can drift from Points.
-                    copy.Add(point);
+                    // Inserted at its index in Points, so an Insert or Move keeps the order.
+                    copy.Insert(index, point);
 
-                    Segment.Points.Add(point);
+                    Segment.Points.Insert(index++, point);
                 }
 
             LayoutPoints = copy;

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -36,6 +37,8 @@ namespace OBDALIA.Chart.Controls
             ReverseStackPanel rsp = sender as ReverseStackPanel;
             if (rsp != null)
             {
+                // The measure now depends on the orientation, and nothing else invalidates it.
+                rsp.InvalidateMeasure();
                 rsp.UpdateLayout();
             }
         }
@@ -78,16 +81,28 @@ namespace OBDALIA.Chart.Controls
 
         /// <summary>
         /// Every child is measured against the whole available size, so DesiredSize along the
-        /// stacking axis is what that child wants unconstrained by its siblings.
+        /// stacking axis is what that child wants unconstrained by its siblings. The panel asks
+        /// for the children's total along the stacking axis and the largest child across it.
         /// </summary>
         protected override Size MeasureOverride(Size availableSize)
         {
+            Size desiredSize = new Size();
             foreach (UIElement element in this.Children)
             {
                 element.Measure(availableSize);
+                if (this.Orientation == Orientation.Vertical)
+                {
+                    desiredSize.Width = Math.Max(desiredSize.Width, element.DesiredSize.Width);
+                    desiredSize.Height += element.DesiredSize.Height;
+                }
+                else
+                {
+                    desiredSize.Width += element.DesiredSize.Width;
+                    desiredSize.Height = Math.Max(desiredSize.Height, element.DesiredSize.Height);
+                }
             }
              
-            return base.MeasureOverride(availableSize);
+            return desiredSize;
         }
 
     }

@@ -60,8 +60,9 @@ namespace OBDALIA.Chart.Controls
         #region Private methods
 
         /// <summary>
-        /// Runs when either property changes, so changing the template while IsSuperposed is
-        /// already true runs this again and saves the superposed panel as the one to restore.
+        /// Runs when either property changes. The panel to restore is saved only when IsSuperposed
+        /// itself turns true, so changing the template while it is already true keeps the saved
+        /// panel and only swaps in the new template.
         /// </summary>
         private static void OnSetSuperposed(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
@@ -73,7 +74,8 @@ namespace OBDALIA.Chart.Controls
                 {
                     // Save the current panel before replacing it so that clearing IsSuperposed can
                     // bring it back.
-                    instance.originalItemsPanelTemplate = instance.ItemsPanel;
+                    if (IsSuperposedProperty == args.Property)
+                        instance.originalItemsPanelTemplate = instance.ItemsPanel;
                     // A null SuperposedItemsPanelTemplate is assigned as it is.
                     instance.ItemsPanel = instance.SuperposedItemsPanelTemplate;
                 }

@@ -139,10 +139,11 @@ namespace OBDALIA.Chart.Controls
             {
                 int totalCount = this.Children.Count;
                 // 未超出窗体
-                if (totalCount > 0 && childRect.X < columnRightBound && childRect.Y < rowBottomBound)
+                if (totalCount > 0 && childRect.X > 0 && childRect.X < columnRightBound && childRect.Y < rowBottomBound)
                 {
                     // Stretches the last child from its own cell to the right edge. childRect.X
-                    // has already moved one cell past it, hence the step back by columnWidth.
+                    // has already moved one cell past it, hence the step back by columnWidth. At
+                    // X 0 the cursor wrapped: the last row is full and the child keeps its cell.
                     double leftLeft = childRect.X - columnWidth;
                     leftLeft = leftLeft < 0 ? 0 : leftLeft;
                     this.Children[totalCount - 1].Arrange(

@@ -46,7 +46,8 @@ namespace OBDALIA.Chart.Controls
 
         /// <summary>
         /// Adds an XYChartContentBase-only check on top of the base class check; it runs first, so
-        /// other content throws here. Each content's data updates rebuild the axis labels.
+        /// other content throws here. Each content's data updates rebuild the axis labels until
+        /// the content leaves the chart.
         /// </summary>
         protected override void OnItemsChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
@@ -66,6 +67,15 @@ namespace OBDALIA.Chart.Controls
                 }
             }
             base.OnItemsChanged(e);
+        }
+
+        /// <summary>
+        /// A content that left the chart no longer rebuilds its X labels.
+        /// </summary>
+        protected override void OnContentRemoved(ChartContentBase chartContent)
+        {
+            chartContent.SeriesDatas.UpdateCompleted -= this.OnDataUpdated;
+            base.OnContentRemoved(chartContent);
         }
 
         #endregion

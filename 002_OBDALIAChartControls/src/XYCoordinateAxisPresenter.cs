@@ -136,9 +136,17 @@ namespace OBDALIA.Chart.Controls
          "YLabelCount",
          typeof(int),
          typeof(XYCoordinateAxisPresenter),
-         new PropertyMetadata(5));
+         new PropertyMetadata(5, OnYLabelCountChanged));
 
         #endregion
+
+        /// <summary>
+        /// The Y labels and YMaxValue follow a new label count at once.
+        /// </summary>
+        private static void OnYLabelCountChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
+        {
+            ((XYCoordinateAxisPresenter)sender).ResetYLabels();
+        }
 
         /// <summary>
         /// Label and padding sizes are one tenth of the pixel height of MaxValue.

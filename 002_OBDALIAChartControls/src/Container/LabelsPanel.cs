@@ -93,13 +93,16 @@ namespace OBDALIA.Chart.Controls.Container
 
 		protected override Size MeasureOverride(Size availableSize)
 		{
+			Size desiredSize = new Size();
 			foreach (UIElement element in this.Children)
 			{
-				// Each child is measured with the full available size, and the base result is
-				// returned rather than the children's total.
+				// Each child is measured with the full available size. Every child is arranged at
+				// the origin, so the panel asks for the largest child's size.
 				element.Measure(availableSize);
+				desiredSize.Width = System.Math.Max(desiredSize.Width, element.DesiredSize.Width);
+				desiredSize.Height = System.Math.Max(desiredSize.Height, element.DesiredSize.Height);
 			}
-			return base.MeasureOverride(availableSize);
+			return desiredSize;
 		}
 	}
 }
