@@ -220,11 +220,11 @@ namespace OBDALIA.Chart.Controls
 			// The flag starts true, so the first arrange records a size. A later arrange records
 			// its size, and recomputes the unit pixel, when SizeChanged set the flag again or the
 			// size differs from the stored one.
-			if (this.isInUIReflesh || this.finalSize != finalSize)
+			if (this.isInUIRefresh || this.finalSize != finalSize)
 			{
 				this.finalSize = finalSize;
 				this.ResetUnitPixel();
-				this.isInUIReflesh = false;
+				this.isInUIRefresh = false;
 			}
 			// The stored size is always the incoming one by now.
 			return base.ArrangeOverride(this.finalSize);
@@ -247,12 +247,12 @@ namespace OBDALIA.Chart.Controls
 		#region methods
 
 		private Size finalSize;
-		private bool isInUIReflesh = true;
+		private bool isInUIRefresh = true;
 
 		
 		private void OnSizeChanged(object sender, SizeChangedEventArgs e)
 		{
-			this.isInUIReflesh = true;
+			this.isInUIRefresh = true;
 		}
 
 		/// <summary>
@@ -323,10 +323,10 @@ namespace OBDALIA.Chart.Controls
 				foreach (IDataPoint item in this.SeriesDatas)
 				{
 					//下面这层如果能改为 INamedDataItemSeries 则效果更佳，但是SuperposedSeriesDiffered 直接就用了此类型
-					IEnumerable<IDataPoint> iErs = item.Value as IEnumerable<IDataPoint>; // 用于 SuperposedSeriesDifferedChart
-					if (iErs != null) //只存在堆叠图与气泡图中
+					IEnumerable<IDataPoint> subItems = item.Value as IEnumerable<IDataPoint>; // 用于 SuperposedSeriesDifferedChart
+					if (subItems != null) //只存在堆叠图与气泡图中
 					{
-						foreach (IDataPoint nitem in iErs)
+						foreach (IDataPoint nitem in subItems)
 						{
 							// Nested titles can repeat across data points; duplicates are skipped,
 							// so each title keeps its first colour.

@@ -15,7 +15,7 @@ namespace OBDALIA.Chart.Controls
         {
             this.UpdateComputedValues();
 
-            Size availableSize2 = new Size(
+            Size cellSize = new Size(
                 availableSize.Width / computedColumns,
                 availableSize.Height / computedRows);
             double width = 0;
@@ -25,7 +25,7 @@ namespace OBDALIA.Chart.Controls
             for (int i = 0; i < totalCount; i++)
             {
                 UIElement element = this.Children[i];
-                element.Measure(availableSize2);
+                element.Measure(cellSize);
                 Size desiredSize = element.DesiredSize;
                 if (width < desiredSize.Width)
                 {

@@ -79,7 +79,7 @@ namespace OBDALIA.Chart.Controls
             // counts would otherwise stay 0 and the cell size would be infinite.
             this.UpdateComputedValues();
 
-            Size availableSize2 = new Size(
+            Size cellSize = new Size(
                 availableSize.Width / computedColumns,
                 availableSize.Height / computedRows);
             double width = 0;
@@ -89,7 +89,7 @@ namespace OBDALIA.Chart.Controls
             for (int i = 0; i < totalCount; i++)
             {
                 UIElement element = this.Children[i];
-                element.Measure(availableSize2);
+                element.Measure(cellSize);
                 Size desiredSize = element.DesiredSize;
                 if (width < desiredSize.Width)
                 {
@@ -144,10 +144,10 @@ namespace OBDALIA.Chart.Controls
                     // Stretches the last child from its own cell to the right edge. childRect.X
                     // has already moved one cell past it, hence the step back by columnWidth. At
                     // X 0 the cursor wrapped: the last row is full and the child keeps its cell.
-                    double leftLeft = childRect.X - columnWidth;
-                    leftLeft = leftLeft < 0 ? 0 : leftLeft;
+                    double lastCellLeft = childRect.X - columnWidth;
+                    lastCellLeft = lastCellLeft < 0 ? 0 : lastCellLeft;
                     this.Children[totalCount - 1].Arrange(
-                        new Rect(leftLeft, childRect.Y, columnRightBound - leftLeft, childRect.Height));
+                        new Rect(lastCellLeft, childRect.Y, columnRightBound - lastCellLeft, childRect.Height));
                 }
             }
 

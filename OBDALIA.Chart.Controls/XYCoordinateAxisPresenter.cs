@@ -10,15 +10,15 @@ namespace OBDALIA.Chart.Controls
     /// The named template parts are declared only; this class never looks them up.
     /// </summary>
     [TemplatePart(Name = XYCoordinateAxisPresenter.LeftPanelName, Type = typeof(PillarItem))]
-    [TemplatePart(Name = XYCoordinateAxisPresenter.YLablesName, Type = typeof(ItemsControl))]
+    [TemplatePart(Name = XYCoordinateAxisPresenter.YLabelsName, Type = typeof(ItemsControl))]
     [TemplatePart(Name = XYCoordinateAxisPresenter.BottomPanelName, Type = typeof(PillarItem))]
-    [TemplatePart(Name = XYCoordinateAxisPresenter.XLablesName, Type = typeof(ItemsControl))]
+    [TemplatePart(Name = XYCoordinateAxisPresenter.XLabelsName, Type = typeof(ItemsControl))]
     public class XYCoordinateAxisPresenter : CoordinateAxisPresenter
     {
         private const string LeftPanelName = "PART_LEFT_PANEL";
-        private const string YLablesName = "PART_Y_LABELS";
+        private const string YLabelsName = "PART_Y_LABELS";
         private const string BottomPanelName = "PART_BOTTOM_PANEL";
-        private const string XLablesName = "PART_X_LABELS";
+        private const string XLabelsName = "PART_X_LABELS";
 
         #region Public Property
 
@@ -206,12 +206,12 @@ namespace OBDALIA.Chart.Controls
 
             // A YLabelCount of 0 makes the step infinite, and the loop then adds a NaN label (0 *
             // infinity).
-            double vaule = this.MaxValue / this.YLabelCount;
+            double step = this.MaxValue / this.YLabelCount;
 
-            this.YMaxValue = vaule * (this.YLabelCount + 1);
+            this.YMaxValue = step * (this.YLabelCount + 1);
             for (int i = 0; i < this.YLabelCount + 1; i++)
             {
-                this.YLabels.Add((vaule * i).ToString());
+                this.YLabels.Add((step * i).ToString());
             }
         }
     }

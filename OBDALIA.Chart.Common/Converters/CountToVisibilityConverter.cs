@@ -18,7 +18,7 @@ namespace OBDALIA.Chart.Common.Converters
             if (value != null)
             {
                 int curCount = 0;
-                bool isOppositve = false;
+                bool isOpposite = false;
                 // A value that does not parse as an int leaves curCount at 0, so it is treated as
                 // empty.
                 int.TryParse(value.ToString(), out curCount);
@@ -28,15 +28,15 @@ namespace OBDALIA.Chart.Common.Converters
                     switch (result)
                     {
                         case "Opposite":
-                            isOppositve = true;
+                            isOpposite = true;
                             break;
                     }
                 }
                 if (curCount == 0)
                 {
-                    return isOppositve ? Visibility.Visible : Visibility.Collapsed;
+                    return isOpposite ? Visibility.Visible : Visibility.Collapsed;
                 }
-                return isOppositve ? Visibility.Collapsed : Visibility.Visible;
+                return isOpposite ? Visibility.Collapsed : Visibility.Visible;
             }
             else
             {
