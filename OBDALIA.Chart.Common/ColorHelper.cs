@@ -24,7 +24,6 @@ namespace OBDALIA.Chart.Common
                 var pros = t.GetProperties();
                 foreach (var p in pros)
                 {
-                    var itemName = p.Name;
                     // The properties are static, so the target object passed to GetValue is not
                     // used.
                     var itemValue = (Color)p.GetValue(t, null);

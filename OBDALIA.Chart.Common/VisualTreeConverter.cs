@@ -27,9 +27,8 @@ namespace OBDALIA.Chart.Common
             }
             else
             {
-                var parentType = ((string)parameter).ToString();
                 // Like the branch above, a value that is not a FrameworkElement has no parent.
-                return host != null ? VisualTreeBaseHelper.GetParent(host, parentType) : null;
+                return host != null ? VisualTreeBaseHelper.GetParent(host, parentName) : null;
             }
         }
 

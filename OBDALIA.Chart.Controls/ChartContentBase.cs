@@ -198,7 +198,7 @@ namespace OBDALIA.Chart.Controls
 		/// </summary>
 		public static readonly DependencyProperty Is3DProperty =
 			DependencyProperty.Register("Is3D", typeof(bool), typeof(ChartContentBase),
-			new PropertyMetadata((bool)true));
+			new PropertyMetadata(true));
 
 		/// <summary>
 		/// 获取或设置所有系列颜色的依赖属性描述器。

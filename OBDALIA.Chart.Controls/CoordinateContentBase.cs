@@ -197,8 +197,8 @@ namespace OBDALIA.Chart.Controls
                     // An item counts as a group only when its Value itself holds data points; any
                     // other value is coloured as a single point.
                     if (typeof(IEnumerable<IDataPoint>).IsInstanceOfType(item.Value))
-                     {
-                        IEnumerable<IDataPoint> sub = (item.Value as IEnumerable<IDataPoint>);
+                    {
+                        IEnumerable<IDataPoint> sub = item.Value as IEnumerable<IDataPoint>;
                         int j = 0;
                         foreach (IDataPoint pi in sub)
                         {

@@ -202,9 +202,7 @@ namespace OBDALIA.Chart.Controls
         {
             this.StrokeThickness = 0;
 
-            Color color = this.Fill;
-
-            this.RightFill = ColorHelper.GetLinearGradientBrush(color, new Point(1, 0), new Point(-2, 0));
+            this.RightFill = ColorHelper.GetLinearGradientBrush(this.Fill, new Point(1, 0), new Point(-2, 0));
         }
 
         /// <summary>

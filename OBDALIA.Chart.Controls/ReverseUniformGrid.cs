@@ -57,17 +57,13 @@ namespace OBDALIA.Chart.Controls
                 childWidth,
                 childHeight);
 
-            double columnWidth = childWidth;
-            double columnRightBound = finalSize.Width - 1;
-            double rowBottomBound = finalSize.Height - 1;
-
             foreach (UIElement element in this.Children)
             {
                 element.Arrange(childRect);
 
                 if (element.Visibility != Visibility.Collapsed)
                 {
-                    childRect.X -= columnWidth;
+                    childRect.X -= childWidth;
                     // Once X goes past the left edge, it moves up one row and back to the
                     // rightmost cell.
                     if (childRect.X < 0)

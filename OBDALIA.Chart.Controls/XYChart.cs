@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using OBDALIA.Chart.Common;
 using OBDALIA.Chart.Data.Interfaces;
-using OBDALIA.Chart.Common.Interfaces;
 using System.Collections.ObjectModel;
 
 namespace OBDALIA.Chart.Controls
@@ -84,7 +83,7 @@ namespace OBDALIA.Chart.Controls
 
         /// <summary>
         /// The labels are rebuilt entirely from whichever series finished updating last. A sender
-        /// that is not a data point sequence leaves them empty. Every data point must be INameable.
+        /// that is not a data point sequence leaves them empty.
         /// </summary>
         private void OnDataUpdated(object sender, EventArgs args)
         {
@@ -94,7 +93,7 @@ namespace OBDALIA.Chart.Controls
             {
                 foreach (IDataPoint dataPoint in dataPoints)
                 {
-                    XLabels.Add(((INameable)dataPoint).Title);
+                    XLabels.Add(dataPoint.Title);
                 }
             }
         }

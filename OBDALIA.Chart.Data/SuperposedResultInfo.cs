@@ -27,13 +27,12 @@ namespace OBDALIA.Chart.Data
         {
             // The minimum always stays 0 and the maximum is the plain sum. Inputs 2, 3, -1 give
             // max 4, min 0. Empty input gives 0 and 0. A negative sum leaves max below min.
-            double minValue = 0;
             double maxValue = 0;
             foreach (double item in subItems)
             {
                 maxValue += item;
             }
-            this.MinValue = minValue;
+            this.MinValue = 0;
             this.MaxValue = maxValue;
         }
 
