@@ -8,7 +8,7 @@ namespace OBDALIA.Chart.Common
     /// </summary>
     public class ObservableDictionary<TKey, TValue> : Dictionary<TKey, TValue>, INotifyCollectionChanged
     {
-        #region "Test"
+        #region Notifying members
         /// <summary>
         /// These members hide the Dictionary ones with new, so they only raise events when called
         /// through this type. Calls through a base or interface reference change the data silently.

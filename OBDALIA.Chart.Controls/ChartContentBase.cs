@@ -140,7 +140,7 @@ namespace OBDALIA.Chart.Controls
 			private set { SetValue(ColorsProperty, value); }
 		}
 
-		#region new props.
+		#region data source.
 
 		private IEnumerable<IDataPoint> _datas;
 
@@ -161,7 +161,7 @@ namespace OBDALIA.Chart.Controls
 			}
 		}
 
-		#endregion new props.
+		#endregion data source.
 
 		#region DependencyProperties. 依赖属性
 

@@ -20,11 +20,6 @@ namespace OBDALIA.Chart.Controls
             set { SetValue(MaxValueProperty, value); }
         }
 
-        #endregion
-
-        #region Public Property
-
-
         [System.ComponentModel.Category("TCChart")]
         public ObservableDictionary<string, Brush> SeriesLabels
         {

@@ -6,7 +6,7 @@ namespace OBDALIA.Chart.Data
     using System.Windows;
     using OBDALIA.Chart.Common.Interfaces;
     using OBDALIA.Chart.Data.Interfaces;
-using System.ComponentModel;
+    using System.ComponentModel;
 
     /// <summary>
     /// DataPoint 类
