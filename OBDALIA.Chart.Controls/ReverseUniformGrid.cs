@@ -9,38 +9,6 @@ namespace OBDALIA.Chart.Controls
     public class ReverseUniformGrid : UniformGrid
     {
         /// <summary>
-        /// Same sizing as the base grid; repeated here because it is an override.
-        /// </summary>
-        protected override Size MeasureOverride(Size availableSize)
-        {
-            this.UpdateComputedValues();
-
-            Size cellSize = new Size(
-                availableSize.Width / computedColumns,
-                availableSize.Height / computedRows);
-            double width = 0;
-            double height = 0;
-
-            int totalCount = this.Children.Count;
-            for (int i = 0; i < totalCount; i++)
-            {
-                UIElement element = this.Children[i];
-                element.Measure(cellSize);
-                Size desiredSize = element.DesiredSize;
-                if (width < desiredSize.Width)
-                {
-                    width = desiredSize.Width;
-                }
-                if (height < desiredSize.Height)
-                {
-                    height = desiredSize.Height;
-                }
-            }
-
-            return new Size(width * computedColumns, height * computedRows);
-        }
-
-        /// <summary>
         /// Fills cells from the bottom-right toward the top-left, right to left along each row.
         /// FirstColumn is ignored here.
         /// </summary>
